@@ -1,0 +1,299 @@
+using GTA;
+using GTA.Math;
+using GTA.Native;
+using System;
+using System.Media;
+using System.Windows.Forms;
+namespace HarvestAndTrustee
+{
+    public partial class HarvestAndTrustee : Script
+    {
+        /// <summary>
+        /// Returns a ped model name. b selects the pool: 0 for bystanders and 1 for staff. For any
+        /// other b, p falls through unchanged.
+        /// </summary>
+        private string rndm(int b)
+        {
+            string p = "";
+            switch (b)
+            {
+                case 0:
+                    int p0 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 16);
+                    switch (p0)
+                    {
+                        case 0:
+                            return p = "a_f_y_bevhills_03";
+
+                        case 1:
+                            return p = "a_f_y_bevhills_01";
+                        case 2:
+                            return p = "a_f_o_soucent_02";
+                        case 3:
+                            return p = "a_f_o_salton_01";
+                        case 4:
+                            return p = "a_f_m_business_02";
+                        case 5:
+                            return p = "a_f_m_ktown_01";
+                        case 6:
+                            return p = "a_f_y_vinewood_02";
+                        case 7:
+                            return p = "a_m_o_ktown_01";
+                        case 8:
+                            return p = "a_m_m_polynesian_01";
+                        case 9:
+                            return p = "a_f_y_tourist_02";
+                        case 10:
+                            return p = "a_m_m_bevhills_02";
+                        case 11:
+                            return p = "a_m_y_genstreet_02";
+                        case 12:
+                            return p = "a_m_y_genstreet_01";
+                        case 13:
+                            return p = "a_m_y_busicas_01";
+                        case 14:
+                            return p = "a_m_y_eastsa_01";
+                        case 15:
+                            return p = "a_m_y_stbla_02";
+                        case 16:
+                            return p = "a_m_y_gencaspat_01";
+                    }
+                    break;
+                case 1:
+                    int p1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6);
+                    switch (p1)
+                    {
+                        // Repeated names act as weights: business_02 fills three cases, and the
+                        // two female models fill two each.
+                        case 0:
+                            return p = "a_m_y_business_02";
+
+                        case 1:
+                            return p = "a_m_y_business_02";
+                        case 2:
+                            return p = "a_m_y_business_02";
+                        case 3:
+                            return p = "a_f_y_business_04";
+                        case 4:
+                            return p = "a_f_y_business_04";
+                        case 5:
+                            return p = "a_f_y_business_02";
+                        case 6:
+                            return p = "a_f_y_business_02";
+                    }
+                    break;
+
+                case 3:
+
+                    break;
+            }
+            return p;
+        }
+        /// <summary>
+        /// This wraps DOES_ENTITY_EXIST so that peds and props that have already been removed are
+        /// skipped without touching them.
+        /// </summary>
+        private bool propexist(Entity e)
+        {
+            if (Function.Call<bool>(Hash.DOES_ENTITY_EXIST, e))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        private bool blipexist(Blip b)
+        {
+            if (Function.Call<bool>(Hash.DOES_BLIP_EXIST, b))
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        private void harvestvault()
+        {
+            // This resets state for a new run. dindexlist gets four zero entries and each lindex
+            // list gets three, one per cabinet, so later code can index them without a range
+            // error.
+            dindexlist.Clear();
+            da = true;
+            depo1done = false;
+            depo22done = false;
+            depo2done = false;
+            depo3done = false;
+            dindexlist.Add(0);
+            inc = false;
+            dindexlist.Add(0);
+            dindexlist.Add(0);
+            dindexlist.Add(0);
+            lindexphaselist2.Clear();
+            lindexphaselist.Clear();
+            lindexlist.Clear();
+            lindexphaselist2.Add(0);
+            lindexphaselist2.Add(0);
+            lindexphaselist2.Add(0);
+            lindexphaselist.Add(0);
+            lindexphaselist.Add(0);
+            lindexphaselist.Add(0);
+            lindexlist.Add(0);
+            lindexlist.Add(0);
+            lindexlist.Add(0);
+            spawnproptolistrdr("ch_prop_ch_sec_cabinet_01e", new Vector3(-812.104f, -791.136f, 19.3471f), new Vector3(0f, 0f, -90f), true, true, proplist2);
+            // spawnproptolistrdr leaves its new prop in temproprdr, and spawnblip leaves its new
+            // blip in objblip. Each one must be copied into its own field before the next spawn
+            // call overwrites it.
+            depobocprop = temproprdr;
+            spawnblip(depobocprop.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            objblip2 = objblip;
+            spawnproptolistrdr("ch_prop_ch_sec_cabinet_01e", new Vector3(-812.104f, -793.1356f, 19.3471f), new Vector3(0f, 0f, -90f), true, true, proplist2);
+            depobocprop22 = temproprdr;
+            spawnblip(depobocprop22.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            objblip22 = objblip;
+            spawnproptolistrdr("ch_prop_ch_sec_cabinet_01e", new Vector3(-814.6134f, -796.1448f, 19.3471f), new Vector3(0f, 0f, 180f), true, true, proplist2);
+            depobocprop222 = temproprdr;
+            spawnblip(depobocprop222.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            objblip222 = objblip;
+            // If the Loot setting is not exactly "Random", "Cash" or "Gold", vaultcontstring keeps
+            // whatever value it had before.
+            string lts = ini.Read("Loot", "Settings");
+            if (lts == "Random")
+            {
+                // Draws below 7 give cash and the rest give gold, so cash comes up more often.
+                int pppp = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 10);
+                if (pppp < 7)
+                {
+                    vaultcontstring = "h4_prop_h4_cash_stack_01a";
+                }
+                else
+                {
+                    vaultcontstring = "h4_prop_h4_gold_stack_01a";
+                }
+            }
+            if (lts == "Cash")
+            {
+                vaultcontstring = "h4_prop_h4_cash_stack_01a";
+            }
+            if (lts == "Gold")
+            {
+                vaultcontstring = "h4_prop_h4_gold_stack_01a";
+            }
+            // The blip sprite follows the chosen prop. Cash uses 272 and anything else uses 618,
+            // including a value left over from an earlier run.
+            if (vaultcontstring == "h4_prop_h4_cash_stack_01a")
+            {
+                T1 = 272;
+            }
+            else
+            {
+                T1 = 618;
+            }
+            // The raw setting text becomes the label on the loot blips. After a random draw it
+            // reads "Random", not the loot type.
+            vaultcontstring2 = lts;
+            // The four stacks share one model and one blip sprite. Each prop and blip is saved to
+            // its own field straight after spawning.
+            spawnproptolistrdr(vaultcontstring, new Vector3(-814.787f, -791.2664f, 20.2464f), new Vector3(0f, 0f, -90.2266f), true, false, proplist);
+            vlp1 = temproprdr;
+            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            vl1b = objblip;
+            spawnproptolistrdr(vaultcontstring, new Vector3(-813.8919f, -791.1105f, 20.2464f), new Vector3(0f, 0f, 175.3627f), true, false, proplist);
+            vlp2 = temproprdr;
+            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            vl2b = objblip;
+            spawnproptolistrdr(vaultcontstring, new Vector3(-814.7502f, -792.7045f, 20.2464f), new Vector3(0f, 0f, -90.1399f), true, false, proplist);
+            vlp3 = temproprdr;
+            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            vl3b = objblip;
+            spawnproptolistrdr(vaultcontstring, new Vector3(-813.9004f, -792.5403f, 20.2464f), new Vector3(0f, 0f, 88.4574f), true, false, proplist);
+            vlp4 = temproprdr;
+            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            vl4b = objblip;
+        }
+        private void banknpcscode()
+        {
+
+        }
+        /// <summary>
+        /// Trips the alarm response. Hostages cower with no time limit, and guards draw a weapon
+        /// and attack the player.
+        /// </summary>
+        private void alertnpcs()
+        {
+            // Clearing copped's tasks drops whatever it was doing, so it can react to the alarm
+            // straight away.
+            if (propexist(copped))
+            {
+                copped.Task.ClearAllImmediately();
+            }
+            // Sets a time 30000 ms (30 seconds) after the alarm and resets tii, counted from this
+            // moment.
+            vehtimer = Game.GameTime + 30000;
+            tii = 0;
+            Game.Player.WantedLevel = 3;
+            foreach (Ped h in hostagepeds)
+            {
+                if (propexist(h))
+                {
+                    h.Task.Cower(-1);
+                }
+            }
+            foreach (Ped f in coppeds)
+            {
+                if (propexist(f))
+                {
+                    // Only unarmed guards are handed a pistol; a guard already holding a weapon
+                    // keeps it.
+                    if (f.Weapons.Current.Hash == WeaponHash.Unarmed)
+                    {
+                        f.Weapons.Select(WeaponHash.Pistol);
+                    }
+                    // Every live guard targets the player's current character.
+                    f.Task.FightAgainst(Game.Player.Character);
+                }
+            }
+        }
+        private void playsfx(string a)
+        {
+            // The path is relative, so it resolves against the process working directory, normally
+            // the game folder. The file must be named a plus ".wav".
+            soundPlayer.SoundLocation = "scripts\\HarvestAndTrustee\\" + a + ".wav";
+            soundPlayer.Play();
+        }
+        /// <summary>
+        /// Picks a guard weapon. Repeated cases weight the draw toward AssaultSMG and SMG, and any
+        /// value without a case falls back to CarbineRifle.
+        /// </summary>
+        WeaponHash rndmw()
+        {
+            int d = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6);
+            switch (d)
+            {
+                case 0:
+                    return WeaponHash.CarbineRifle;
+                case 1:
+                    return WeaponHash.AssaultSMG;
+                case 2:
+                    return WeaponHash.AssaultSMG;
+                case 3:
+                    return WeaponHash.AssaultSMG;
+                case 4:
+                    return WeaponHash.SMG;
+                case 5:
+                    return WeaponHash.SMG;
+                case 6:
+                    return WeaponHash.CarbineRifle;
+                case 7:
+                    return WeaponHash.SMG;
+                case 8:
+                    return WeaponHash.PumpShotgun;
+                case 9:
+                    return WeaponHash.AdvancedRifle;
+            }
+            return WeaponHash.CarbineRifle;
+        }
+    }
+}
