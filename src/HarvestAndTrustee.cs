@@ -2,6 +2,7 @@ using GTA;
 using GTA.Math;
 using GTA.Native;
 using System;
+using System.IO;
 using System.Media;
 using System.Windows.Forms;
 namespace HarvestAndTrustee
@@ -213,9 +214,25 @@ namespace HarvestAndTrustee
             spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
             vl4b = objblip;
         }
+        /// <summary>
+        /// Staffs the bank around the vault: two staff and two bystanders as hostages, a guard with a
+        /// weapon in hand, and copped at the vault door with its pistol still holstered.
+        /// </summary>
         private void banknpcscode()
         {
-
+            hostagepeds.Clear();
+            coppeds.Clear();
+            hostagepeds.Add(World.CreatePed(new Model(rndm(1)), new Vector3(-808.5f, -788.1f, 19.35f)));
+            hostagepeds.Add(World.CreatePed(new Model(rndm(1)), new Vector3(-806.9f, -789.6f, 19.35f)));
+            hostagepeds.Add(World.CreatePed(new Model(rndm(0)), new Vector3(-804.2f, -792.3f, 19.35f)));
+            hostagepeds.Add(World.CreatePed(new Model(rndm(0)), new Vector3(-805.6f, -794.8f, 19.35f)));
+            Ped guard = World.CreatePed(new Model("s_m_m_security_01"), new Vector3(-803f, -790.5f, 19.35f));
+            guard.Weapons.Give(rndmw(), 250, true, true);
+            coppeds.Add(guard);
+            // Given but not taken out, so the alarm finds copped unarmed and hands it the pistol.
+            copped = World.CreatePed(new Model("s_m_m_security_01"), new Vector3(-810.6f, -795.6f, 19.35f));
+            copped.Weapons.Give(WeaponHash.Pistol, 100, false, true);
+            coppeds.Add(copped);
         }
         /// <summary>
         /// Trips the alarm response. Hostages cower with no time limit, and guards draw a weapon
@@ -260,7 +277,7 @@ namespace HarvestAndTrustee
         {
             // The path is relative, so it resolves against the process working directory, normally
             // the game folder. The file must be named a plus ".wav".
-            soundPlayer.SoundLocation = "scripts\\HarvestAndTrustee\\" + a + ".wav";
+            soundPlayer.SoundLocation = Path.Combine(folder, a + ".wav");
             soundPlayer.Play();
         }
         /// <summary>
