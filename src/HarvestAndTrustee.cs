@@ -182,19 +182,18 @@ namespace HarvestAndTrustee
             {
                 vaultcontstring = "h4_prop_h4_gold_stack_01a";
             }
-            // The blip sprite follows the chosen prop. Cash uses 272 and anything else uses 618,
-            // including a value left over from an earlier run.
+            // The blip sprite and label follow the chosen prop. Cash uses 272 and anything else uses
+            // 618, including a value left over from an earlier run.
             if (vaultcontstring == "h4_prop_h4_cash_stack_01a")
             {
                 T1 = 272;
+                vaultcontstring2 = "Cash";
             }
             else
             {
                 T1 = 618;
+                vaultcontstring2 = "Gold";
             }
-            // The raw setting text becomes the label on the loot blips. After a random draw it
-            // reads "Random", not the loot type.
-            vaultcontstring2 = lts;
             // The four stacks share one model and one blip sprite. Each prop and blip is saved to
             // its own field straight after spawning.
             spawnproptolistrdr(vaultcontstring, new Vector3(-814.787f, -791.2664f, 20.2464f), new Vector3(0f, 0f, -90.2266f), true, false, proplist);

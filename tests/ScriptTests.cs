@@ -69,4 +69,17 @@ public class ScriptTests
         Assert.All(peds().Skip(4), p => Assert.Equal("FightAgainst(player_zero)", p.Task.Last));
         Assert.Equal(new[] { WeaponHash.AssaultSMG, WeaponHash.Pistol }, peds().Skip(4).Select(p => p.Weapons.Current.Hash).ToArray());
     }
+    [Theory]
+    [InlineData("Cash", 3, "h4_prop_h4_cash_stack_01a", 272, "Cash")]
+    [InlineData("Gold", 3, "h4_prop_h4_gold_stack_01a", 618, "Gold")]
+    [InlineData("Random", 6, "h4_prop_h4_cash_stack_01a", 272, "Cash")]
+    [InlineData("Random", 7, "h4_prop_h4_gold_stack_01a", 618, "Gold")]
+    [InlineData("Csah", 3, "h4_prop_h4_cash_stack_01a", 272, "Cash")]
+    public void TheLootStacksAndTheirBlipsFollowTheLootSetting(string loot, int draw, string model, int sprite, string label)
+    {
+        start(loot, draw);
+        Host.Frame("F10");
+        Assert.All(World.Entities.OfType<Prop>().Skip(3), p => Assert.Equal(model, p.Model.Name));
+        Assert.All(World.Blips.Skip(3), b => Assert.Equal(sprite + " " + label, (int)b.Sprite + " " + b.Name));
+    }
 }
