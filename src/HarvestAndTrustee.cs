@@ -19,8 +19,7 @@ namespace HarvestAndTrustee
             switch (b)
             {
                 case 0:
-                    int p0 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 16);
-                    switch (p0)
+                    switch (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 16))
                     {
                         case 0:
                             return p = "a_f_y_bevhills_03";
@@ -60,8 +59,7 @@ namespace HarvestAndTrustee
                     }
                     break;
                 case 1:
-                    int p1 = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6);
-                    switch (p1)
+                    switch (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6))
                     {
                         // Repeated names act as weights: business_02 fills three cases, and the
                         // two female models fill two each.
@@ -164,8 +162,7 @@ namespace HarvestAndTrustee
             if (lts == "Random")
             {
                 // Draws below 7 give cash and the rest give gold, so cash comes up more often.
-                int pppp = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 10);
-                if (pppp < 7)
+                if (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 10) < 7)
                 {
                     vaultcontstring = "h4_prop_h4_cash_stack_01a";
                 }
@@ -285,8 +282,7 @@ namespace HarvestAndTrustee
         /// </summary>
         WeaponHash rndmw()
         {
-            int d = Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6);
-            switch (d)
+            switch (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 6))
             {
                 case 0:
                     return WeaponHash.CarbineRifle;
