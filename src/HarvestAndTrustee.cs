@@ -91,7 +91,7 @@ namespace HarvestAndTrustee
         /// This wraps DOES_ENTITY_EXIST so that peds and props that have already been removed are
         /// skipped without touching them.
         /// </summary>
-        private bool propexist(Entity e)
+        private bool entityexist(Entity e)
         {
             if (Function.Call<bool>(Hash.DOES_ENTITY_EXIST, e))
             {
@@ -238,7 +238,7 @@ namespace HarvestAndTrustee
         {
             // Clearing copped's tasks drops whatever it was doing, so it can react to the alarm
             // straight away.
-            if (propexist(copped))
+            if (entityexist(copped))
             {
                 copped.Task.ClearAllImmediately();
             }
@@ -249,14 +249,14 @@ namespace HarvestAndTrustee
             Game.Player.WantedLevel = 3;
             foreach (Ped h in hostagepeds)
             {
-                if (propexist(h))
+                if (entityexist(h))
                 {
                     h.Task.Cower(-1);
                 }
             }
             foreach (Ped f in coppeds)
             {
-                if (propexist(f))
+                if (entityexist(f))
                 {
                     // Only unarmed guards are handed a pistol; a guard already holding a weapon
                     // keeps it.
