@@ -10,13 +10,13 @@ namespace HarvestAndTrustee
     public partial class HarvestAndTrustee : Script
     {
         /// <summary>
-        /// Returns a ped model name. b selects the pool: 0 for bystanders and 1 for staff. For any
-        /// other b, p falls through unchanged.
+        /// Returns a ped model name from a pool: 0 for bystanders and 1 for staff. For any other
+        /// pool, p falls through unchanged.
         /// </summary>
-        private string rndm(int b)
+        private string rndm(int pool)
         {
             string p = "";
-            switch (b)
+            switch (pool)
             {
                 case 0:
                     switch (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 16))
@@ -269,11 +269,11 @@ namespace HarvestAndTrustee
                 }
             }
         }
-        private void playsfx(string a)
+        private void playsfx(string name)
         {
             // The path is relative, so it resolves against the process working directory, normally
-            // the game folder. The file must be named a plus ".wav".
-            soundPlayer.SoundLocation = Path.Combine(folder, a + ".wav");
+            // the game folder. The file is the sound's name plus ".wav".
+            soundPlayer.SoundLocation = Path.Combine(folder, name + ".wav");
             soundPlayer.Play();
         }
         /// <summary>
