@@ -27,10 +27,10 @@ namespace HarvestAndTrustee
         private List<int> lindexphaselist2 = new List<int>();
         // da: a run is on; inc: its alarm has gone off.
         private bool da, inc, depo1done, depo2done, depo22done, depo3done;
-        private int T1, vehtimer, tii;
+        private int vaultcontsprite, vehtimer, tii;
         // Cash until the Loot setting picks otherwise.
         private string vaultcontstring = "h4_prop_h4_cash_stack_01a";
-        private string vaultcontstring2;
+        private string vaultcontlabel;
         public HarvestAndTrustee()
         {
             ini = new IniFile(Path.Combine(folder, "HarvestAndTrustee.ini"));

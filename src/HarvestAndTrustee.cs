@@ -158,8 +158,8 @@ namespace HarvestAndTrustee
             objblip222 = objblip;
             // If the Loot setting is not exactly "Random", "Cash" or "Gold", vaultcontstring keeps
             // whatever value it had before.
-            string lts = ini.Read("Loot", "Settings");
-            if (lts == "Random")
+            string lootsetting = ini.Read("Loot", "Settings");
+            if (lootsetting == "Random")
             {
                 // Draws below 7 give cash and the rest give gold, so cash comes up more often.
                 if (Function.Call<int>(Hash.GET_RANDOM_INT_IN_RANGE, 0, 10) < 7)
@@ -171,11 +171,11 @@ namespace HarvestAndTrustee
                     vaultcontstring = "h4_prop_h4_gold_stack_01a";
                 }
             }
-            if (lts == "Cash")
+            if (lootsetting == "Cash")
             {
                 vaultcontstring = "h4_prop_h4_cash_stack_01a";
             }
-            if (lts == "Gold")
+            if (lootsetting == "Gold")
             {
                 vaultcontstring = "h4_prop_h4_gold_stack_01a";
             }
@@ -183,31 +183,31 @@ namespace HarvestAndTrustee
             // 618, including a value left over from an earlier run.
             if (vaultcontstring == "h4_prop_h4_cash_stack_01a")
             {
-                T1 = 272;
-                vaultcontstring2 = "Cash";
+                vaultcontsprite = 272;
+                vaultcontlabel = "Cash";
             }
             else
             {
-                T1 = 618;
-                vaultcontstring2 = "Gold";
+                vaultcontsprite = 618;
+                vaultcontlabel = "Gold";
             }
             // The four stacks share one model and one blip sprite. Each prop and blip is saved to
             // its own field straight after spawning.
             spawnproptolistrdr(vaultcontstring, new Vector3(-814.787f, -791.2664f, 20.2464f), new Vector3(0f, 0f, -90.2266f), true, false, proplist);
             vlp1 = temproprdr;
-            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            spawnblip(temproprdr.Position, vaultcontlabel, vaultcontsprite, BlipColor.Green, false, false, true, objblips);
             vl1b = objblip;
             spawnproptolistrdr(vaultcontstring, new Vector3(-813.8919f, -791.1105f, 20.2464f), new Vector3(0f, 0f, 175.3627f), true, false, proplist);
             vlp2 = temproprdr;
-            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            spawnblip(temproprdr.Position, vaultcontlabel, vaultcontsprite, BlipColor.Green, false, false, true, objblips);
             vl2b = objblip;
             spawnproptolistrdr(vaultcontstring, new Vector3(-814.7502f, -792.7045f, 20.2464f), new Vector3(0f, 0f, -90.1399f), true, false, proplist);
             vlp3 = temproprdr;
-            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            spawnblip(temproprdr.Position, vaultcontlabel, vaultcontsprite, BlipColor.Green, false, false, true, objblips);
             vl3b = objblip;
             spawnproptolistrdr(vaultcontstring, new Vector3(-813.9004f, -792.5403f, 20.2464f), new Vector3(0f, 0f, 88.4574f), true, false, proplist);
             vlp4 = temproprdr;
-            spawnblip(temproprdr.Position, vaultcontstring2, T1, BlipColor.Green, false, false, true, objblips);
+            spawnblip(temproprdr.Position, vaultcontlabel, vaultcontsprite, BlipColor.Green, false, false, true, objblips);
             vl4b = objblip;
         }
         /// <summary>
