@@ -25,8 +25,7 @@ namespace HarvestAndTrustee
         private List<int> lindexlist = new List<int>();
         private List<int> lindexphaselist = new List<int>();
         private List<int> lindexphaselist2 = new List<int>();
-        // da: a run is on; inc: its alarm has gone off.
-        private bool da, inc, depo1done, depo2done, depo22done, depo3done;
+        private bool running, alarmed, depo1done, depo2done, depo22done, depo3done;
         private int vaultcontsprite, vehtimer, tii;
         // Cash until the Loot setting picks otherwise.
         private string vaultcontstring = "h4_prop_h4_cash_stack_01a";
@@ -40,7 +39,7 @@ namespace HarvestAndTrustee
         private void onkeydown(object sender, KeyEventArgs e)
         {
             // F10 starts a run only while none is on.
-            if (e.KeyCode == Keys.F10 && !da)
+            if (e.KeyCode == Keys.F10 && !running)
             {
                 harvestvault();
                 banknpcscode();
@@ -48,10 +47,10 @@ namespace HarvestAndTrustee
         }
         private void ontick(object sender, EventArgs e)
         {
-            // The player's first shot of a run trips the alarm; inc keeps it to once a run.
-            if (da && !inc && Game.Player.Character.IsShooting)
+            // The player's first shot of a run trips the alarm; alarmed keeps it to once a run.
+            if (running && !alarmed && Game.Player.Character.IsShooting)
             {
-                inc = true;
+                alarmed = true;
                 playsfx("alarm");
                 alertnpcs();
             }

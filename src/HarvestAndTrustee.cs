@@ -119,13 +119,13 @@ namespace HarvestAndTrustee
             // list gets three, one per cabinet, so later code can index them without a range
             // error.
             dindexlist.Clear();
-            da = true;
+            running = true;
             depo1done = false;
             depo22done = false;
             depo2done = false;
             depo3done = false;
             dindexlist.Add(0);
-            inc = false;
+            alarmed = false;
             dindexlist.Add(0);
             dindexlist.Add(0);
             dindexlist.Add(0);
