@@ -13,8 +13,8 @@ namespace HarvestAndTrustee
         private static readonly string folder = Path.Combine("scripts", "HarvestAndTrustee");
         private IniFile ini;
         private SoundPlayer soundPlayer = new SoundPlayer();
-        private Prop temproprdr, depobocprop, depobocprop22, depobocprop222, vlp1, vlp2, vlp3, vlp4;
-        private Blip objblip, objblip2, objblip22, objblip222, vl1b, vl2b, vl3b, vl4b;
+        private Prop temproprdr, depoboxprop1, depoboxprop2, depoboxprop3, vlp1, vlp2, vlp3, vlp4;
+        private Blip objblip, depoboxblip1, depoboxblip2, depoboxblip3, vl1b, vl2b, vl3b, vl4b;
         private List<Prop> proplist = new List<Prop>();
         private List<Prop> proplist2 = new List<Prop>();
         private List<Blip> objblips = new List<Blip>();

@@ -145,17 +145,17 @@ namespace HarvestAndTrustee
             // spawnproptolistrdr leaves its new prop in temproprdr, and spawnblip leaves its new
             // blip in objblip. Each one must be copied into its own field before the next spawn
             // call overwrites it.
-            depobocprop = temproprdr;
-            spawnblip(depobocprop.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
-            objblip2 = objblip;
+            depoboxprop1 = temproprdr;
+            spawnblip(depoboxprop1.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            depoboxblip1 = objblip;
             spawnproptolistrdr("ch_prop_ch_sec_cabinet_01e", new Vector3(-812.104f, -793.1356f, 19.3471f), new Vector3(0f, 0f, -90f), true, true, proplist2);
-            depobocprop22 = temproprdr;
-            spawnblip(depobocprop22.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
-            objblip22 = objblip;
+            depoboxprop2 = temproprdr;
+            spawnblip(depoboxprop2.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            depoboxblip2 = objblip;
             spawnproptolistrdr("ch_prop_ch_sec_cabinet_01e", new Vector3(-814.6134f, -796.1448f, 19.3471f), new Vector3(0f, 0f, 180f), true, true, proplist2);
-            depobocprop222 = temproprdr;
-            spawnblip(depobocprop222.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
-            objblip222 = objblip;
+            depoboxprop3 = temproprdr;
+            spawnblip(depoboxprop3.Position, "Deposit Boxes", 730, BlipColor.Green, true, false, true, objblips);
+            depoboxblip3 = objblip;
             // If the Loot setting is not exactly "Random", "Cash" or "Gold", vaultcontstring keeps
             // whatever value it had before.
             string lootsetting = ini.Read("Loot", "Settings");
